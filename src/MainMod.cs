@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using PRITETIA_Utilities;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using Utils = PRITETIA_Utilities.Utils;
 
 namespace TalreVik
 {
