@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using PRITETIA_Utilities;
 using Microsoft.VisualBasic;
@@ -25,10 +26,9 @@ namespace TalreVik
         {
             if (Operators.CompareString(Interaction.Command(), "", true) != 0)
             {
-                // The split is on single spaces, so a document path that contains spaces yields
-                // extra tokens and ends in the argument-count warning. Doubled spaces also add
-                // empty tokens.
-                ArgArray = Strings.Split(Interaction.Command(), " ", -1, CompareMethod.Text);
+                // The arguments are taken as the system splits the command line, less the program
+                // itself, so a quoted document path that contains spaces stays one token, unquoted.
+                ArgArray = Environment.GetCommandLineArgs().Skip(1).ToArray();
                 // The count is the number of split tokens, e.g. "a.doc /to" gives UBound 1, so
                 // NumArgs is 2. The checked cast throws if there are more than 32767 tokens.
                 NumArgs = checked((short)(Information.UBound(ArgArray, 1) - Information.LBound(ArgArray, 1) + 1));

@@ -68,6 +68,7 @@ namespace TalreVik.Tests
         public void EachOrganiserFlagReachesItsOwnRoutine()
         {
             Assert.Equal("OpenDemoOrg", FirstBox("report.doc /do")[1]);
+            Assert.Equal("OpenDemoOrg", FirstBox("\"my report.doc\" /do")[1]);
             Assert.Equal("OpenTempOrg", FirstBox("/TO")[1]);
             Assert.Equal("OpenProcOrg", FirstBox("report.doc /po")[1]);
         }
