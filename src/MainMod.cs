@@ -97,8 +97,8 @@ namespace TalreVik
                 {
                     // Application must be assigned from the attached document before Demos runs,
                     // since that is the host the helper works against.
-                    Utils unusedUtilitiesMod = new Utils { Application = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(docObject, null, "Application", new object[0], null, null, null)) };
-                    unusedUtilitiesMod.Demos();
+                    Utils utilitiesObject = new Utils { Application = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(docObject, null, "Application", new object[0], null, null, null)) };
+                    utilitiesObject.Demos();
                 }
             }
             catch (Exception ex)
@@ -129,11 +129,11 @@ namespace TalreVik
                 }
                 if ((docObject != null))
                 {
-                    object utilitesObject = new Utils();
+                    object utilitiesObject = new Utils();
                     // Application is set before Templates is invoked. Both are late-bound, so a
                     // missing member only fails at run time and lands in the catch below.
-                    NewLateBinding.LateSet(utilitesObject, null, "Application", new object[] { NewLateBinding.LateGet(docObject, null, "Application", new object[0], null, null, null) }, null, null);
-                    NewLateBinding.LateCall(utilitesObject, null, "Templates", new object[0], null, null, null, true);
+                    NewLateBinding.LateSet(utilitiesObject, null, "Application", new object[] { NewLateBinding.LateGet(docObject, null, "Application", new object[0], null, null, null) }, null, null);
+                    NewLateBinding.LateCall(utilitiesObject, null, "Templates", new object[0], null, null, null, true);
                 }
             }
             catch (Exception ex)
@@ -162,10 +162,10 @@ namespace TalreVik
                 }
                 if ((docObject != null))
                 {
-                    object utilitesObject = new Utils();
+                    object utilitiesObject = new Utils();
                     // The same order applies here: assign Application first, then call Procedures.
-                    NewLateBinding.LateSet(utilitesObject, null, "Application", new object[] { NewLateBinding.LateGet(docObject, null, "Application", new object[0], null, null, null) }, null, null);
-                    NewLateBinding.LateCall(utilitesObject, null, "Procedures", new object[0], null, null, null, true);
+                    NewLateBinding.LateSet(utilitiesObject, null, "Application", new object[] { NewLateBinding.LateGet(docObject, null, "Application", new object[0], null, null, null) }, null, null);
+                    NewLateBinding.LateCall(utilitiesObject, null, "Procedures", new object[0], null, null, null, true);
                 }
             }
             catch (Exception ex)

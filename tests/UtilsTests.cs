@@ -21,9 +21,9 @@ namespace TalreVik.Tests
             new Utils { Application = application }.Demos();
             foreach (string organiser in new[] { "Templates", "Procedures" })
             {
-                object utilitesObject = new Utils();
-                NewLateBinding.LateSet(utilitesObject, null, "Application", new object[] { application }, null, null);
-                NewLateBinding.LateCall(utilitesObject, null, organiser, new object[0], null, null, null, true);
+                object utilitiesObject = new Utils();
+                NewLateBinding.LateSet(utilitiesObject, null, "Application", new object[] { application }, null, null);
+                NewLateBinding.LateCall(utilitiesObject, null, organiser, new object[0], null, null, null, true);
             }
 
             string folder = AppDomain.CurrentDomain.BaseDirectory;
