@@ -113,7 +113,7 @@ namespace TalreVik
         #endregion
 
 
-        #region Private Subs - Open Temp.org'
+        #region Private Subs - Open 'Temp.org'
         private static void OpenTempOrg()
         {
             try
